@@ -1,0 +1,19 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+using UnityEngine;
+
+[Serializable]
+public class Array : MonoBehaviour
+{
+    /// <summary>
+    /// 3 by 3 grid, all zero by default.
+    /// </summary>
+    public int[,] meow = new int[3, 3];
+    public virtual void Update()
+    {
+    }
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GUITextureFadeOut : MonoBehaviour {
+
+    public GUITexture myTexture;
+
+    public float fadeOutSpeed;
+
+    public GUITextureFadeOut() {
+        fadeOutSpeed = 1;
+    }
+
+    // Update is called once per frame
+    void Update() {
+        if ( myTexture.color.a >= 0.5 ) {
+        } else {
+            float myAlpha = myTexture.color.a + Time.deltaTime * fadeOutSpeed;
+            Color myColor = myTexture.color;
+            myColor.a = myAlpha;
+            myTexture.color = myColor;
+        }
+    }
+
+    public void FadeOut() {
+        gameObject.active = true;
+        int myAlpha = 0;
+        Color myColor = myTexture.color;
+        myColor.a = myAlpha;
+        myTexture.color = myColor;
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Ground piece with the plain GroundElement behaviour.
+/// </summary>
+public class Ground1 : GroundElement {
+}

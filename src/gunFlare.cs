@@ -1,0 +1,10 @@
+using UnityEngine;
+[ System.Serializable ]
+public class GunFlare : MonoBehaviour
+{
+	
+	public void Update ()
+	{
+		
+	}
+}

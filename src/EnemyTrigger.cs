@@ -19,8 +19,6 @@ public class EnemyTrigger : MonoBehaviour {
 			curBrushDelay-=Time.deltaTime;
 			if(curBrushDelay<=0){
 				curBrushDelay=brushDelay;
-				// The index rises before spawning, so enemyArray[0] is never spawned.
-				curEnemy+=1;
 				if(curEnemy>=enemyArray.Length){
 					if(isOneTimeUse){
 						Destroy(gameObject);
@@ -31,6 +29,7 @@ public class EnemyTrigger : MonoBehaviour {
 					}
 				}else{
 					gameManager.GenEnemy(enemyArray[curEnemy],brushPos.position);
+					curEnemy+=1;
 				}
 				
 			}

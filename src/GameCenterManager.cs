@@ -13,14 +13,18 @@ public class GameCenterManager : MonoBehaviour {
     }
 
     public static void ShowLeaderBoard() {
+        Social.ShowLeaderboardUI();
     }
 
     public static void ShowAchievements() {
+        Social.ShowAchievementsUI();
     }
 
     public static void ReportScore( int score, string id ) {
+        Social.ReportScore( score, id, null );
     }
 
     public static void ReportAchivement( string name, float rate ) {
+        Social.ReportProgress( name, rate, null );
     }
 }

@@ -47,7 +47,7 @@ public class GlobalData : MonoBehaviour {
     }
 
     public static void ResetData() {
-        langType = 1;
+        langType = PlayerPrefs.GetInt( "langType", 1 );
         controlType = PlayerPrefs.GetInt( "controlType", 0 );
         if ( Application.platform == RuntimePlatform.IPhonePlayer ) {
             localLangType = 1;
@@ -69,5 +69,11 @@ public class GlobalData : MonoBehaviour {
     public static void Play2DSound( int index ) {
         if ( sound2D != null )
             sound2D.Play( index );
+    }
+
+    // Indexes into SoundManager.mySounds, after 0 (click), 2 (explosions) and 3 (pickup).
+    public class SoundEffect {
+        public const int UPGRADE = 4;
+        public const int UNAVAILABLE = 5;
     }
 }

@@ -244,10 +244,12 @@ public class IAPManager : MonoBehaviour {
 
     public  virtual void selectCashChargeMoney( int cash, string type ) {
         changeActivityStart();
+        sendIapMessage( "CoinsProduct" + ( cash + 1 ) );
     }
 
     public virtual  void selectGemChargeMoney( int cash,string type ) {
         changeActivityStart();
+        sendIapMessage( "GemProduct" + ( cash + 1 ) );
     }
 
     public virtual void selectProduct(string Product) {
@@ -444,6 +446,7 @@ public class IAPManager : MonoBehaviour {
     }
 
     public virtual  void sendIapMessage( string itemName ) {
+        Billing.Buy( gameObject, itemName );
     }
 
     public virtual void OnApplicationFocus() {

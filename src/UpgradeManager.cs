@@ -612,6 +612,7 @@ public class UpgradeManager : MonoBehaviour
 	public virtual void popoutIAPWindow(string money)
 	{
 		SavePerf();
+		Billing.Buy(gameObject, "UnLock");
 	}
 
 	public virtual void ShowTips(string str)

@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class FlyBomb : MonoBehaviour
+{
+	[NonSerialized]
+	public static LayerMask enemyMask;
+}

@@ -186,7 +186,7 @@ public static partial class Build
 
 	struct Weapon
 	{
-		public string en, zh, prop1En, prop1Zh, prop2En, prop2Zh, unit1, unit2;
+		public string en, zh, prop1En, prop1Zh, prop2En, prop2Zh, unit2;
 		public float start1, add1, start2, add2;
 		public int maxAmmo, ammoPrice, ammoAmount;
 		public Vector2 unlock, startPrice, addPrice;
@@ -245,7 +245,7 @@ public static partial class Build
 			prop.startProp2 = w.start2;
 			prop.addProp2 = w.add2;
 			prop.str11 = prop.str21 = "";
-			prop.str12 = w.unit1 ?? "";
+			prop.str12 = "";
 			prop.str22 = w.unit2 ?? "";
 		}
 		return data;

@@ -7,13 +7,14 @@ public static class Host
 {
 	public static readonly string[] Scenes = { "menu", "option", "upgrade", "store", "battle", "test", "levelselect" };
 
-	/// <summary>A start: a fresh engine, the persistent objects built once, then the named scene.</summary>
+	/// <summary>A start: a fresh engine, the persistent objects built once and started (they keep themselves), then the named scene.</summary>
 	public static void Start(string scene, int level, int mode)
 	{
 		Engine.Reset();
 		Engine.LevelNames = Scenes;
 		Engine.Loader = Build.Scene;
 		Engine.Build(Build.Persistent);
+		Engine.Step();
 		Load(scene, level, mode);
 	}
 

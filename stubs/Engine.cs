@@ -402,7 +402,13 @@ namespace UnityEngine
 		public static string loadedLevelName { get; internal set; } = "";
 		public static string persistentDataPath
 		{
-			get { return Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SideShooter"); }
+			get
+			{
+				// As in Unity, the folder exists by the time the game asks for it.
+				string dir = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SideShooter");
+				Directory.CreateDirectory(dir);
+				return dir;
+			}
 		}
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
 		public static void LoadLevel(int index) { Engine.RequestLevel(index >= 0 && index < Engine.LevelNames.Length ? Engine.LevelNames[index] : index.ToString()); }

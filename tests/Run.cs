@@ -24,6 +24,7 @@ public sealed class Run
 	{
 		if (freshSave) FreshSave();
 		Engine.Output = Lines.Add;
+		UnityEngine.Random.seed = 1;
 		Host.Start(scene, level, mode);
 	}
 

@@ -193,13 +193,14 @@ public static partial class Build
 	}
 
 	// Slot 0 is the player's armour (HP and shield); slots 1 to 7 are the guns, slot 4 the starting one.
+	// unlock.x is the stage that grants a weapon (0: from the start, -1: gems only), y its price in gems.
 	static readonly Weapon[] Weapons =
 	{
-		new Weapon { en = "Armour", zh = "护甲", prop1En = "HP", prop1Zh = "生命", prop2En = "Shield", prop2Zh = "护盾", start1 = 100, add1 = 20, start2 = 100, add2 = 20, unlock = new Vector2(-1, 0), startPrice = new Vector2(200, 2), addPrice = new Vector2(100, 1) },
+		new Weapon { en = "Armour", zh = "护甲", prop1En = "HP", prop1Zh = "生命", prop2En = "Shield", prop2Zh = "护盾", start1 = 100, add1 = 20, start2 = 100, add2 = 20, unlock = new Vector2(0, 0), startPrice = new Vector2(200, 2), addPrice = new Vector2(100, 1) },
 		new Weapon { en = "Shotgun", zh = "霰弹枪", prop1En = "Damage", prop1Zh = "伤害", prop2En = "Fire interval", prop2Zh = "射击间隔", unit2 = "s", start1 = 8, add1 = 2, start2 = 0.8f, add2 = -0.05f, maxAmmo = 60, ammoPrice = 100, ammoAmount = 20, unlock = new Vector2(0, 20), startPrice = new Vector2(300, 3), addPrice = new Vector2(150, 1) },
 		new Weapon { en = "Sniper", zh = "狙击枪", prop1En = "Damage", prop1Zh = "伤害", prop2En = "Critical", prop2Zh = "暴击", start1 = 30, add1 = 5, start2 = 0.2f, add2 = 0.03f, maxAmmo = 40, ammoPrice = 120, ammoAmount = 10, unlock = new Vector2(1, 30), startPrice = new Vector2(400, 4), addPrice = new Vector2(200, 1) },
 		new Weapon { en = "Gauss", zh = "高斯枪", prop1En = "Damage", prop1Zh = "伤害", prop2En = "Fire interval", prop2Zh = "射击间隔", unit2 = "s", start1 = 20, add1 = 4, start2 = 0.6f, add2 = -0.03f, maxAmmo = 40, ammoPrice = 150, ammoAmount = 10, unlock = new Vector2(2, 40), startPrice = new Vector2(500, 5), addPrice = new Vector2(250, 1) },
-		new Weapon { en = "Machine gun", zh = "机枪", prop1En = "Damage", prop1Zh = "伤害", prop2En = "Fire interval", prop2Zh = "射击间隔", unit2 = "s", start1 = 5, add1 = 1, start2 = 0.12f, add2 = -0.005f, maxAmmo = 300, ammoPrice = 50, ammoAmount = 100, unlock = new Vector2(-1, 0), startPrice = new Vector2(100, 1), addPrice = new Vector2(100, 1) },
+		new Weapon { en = "Machine gun", zh = "机枪", prop1En = "Damage", prop1Zh = "伤害", prop2En = "Fire interval", prop2Zh = "射击间隔", unit2 = "s", start1 = 5, add1 = 1, start2 = 0.12f, add2 = -0.005f, maxAmmo = 300, ammoPrice = 50, ammoAmount = 100, unlock = new Vector2(0, 0), startPrice = new Vector2(100, 1), addPrice = new Vector2(100, 1) },
 		new Weapon { en = "Laser", zh = "激光枪", prop1En = "Damage", prop1Zh = "伤害", prop2En = "Critical", prop2Zh = "暴击", start1 = 3, add1 = 0.5f, start2 = 0.1f, add2 = 0.02f, maxAmmo = 200, ammoPrice = 100, ammoAmount = 50, unlock = new Vector2(-1, 50), startPrice = new Vector2(300, 3), addPrice = new Vector2(150, 1) },
 		new Weapon { en = "Saw", zh = "电锯", prop1En = "Damage", prop1Zh = "伤害", prop2En = "Radius", prop2Zh = "范围", start1 = 10, add1 = 2, start2 = 0.15f, add2 = 0.01f, maxAmmo = 100, ammoPrice = 80, ammoAmount = 30, unlock = new Vector2(0, 30), startPrice = new Vector2(300, 3), addPrice = new Vector2(150, 1) },
 		new Weapon { en = "Missile launcher", zh = "导弹发射器", prop1En = "Damage", prop1Zh = "伤害", prop2En = "Radius", prop2Zh = "范围", start1 = 40, add1 = 8, start2 = 0.5f, add2 = 0.05f, maxAmmo = 20, ammoPrice = 200, ammoAmount = 5, unlock = new Vector2(2, 60), startPrice = new Vector2(600, 6), addPrice = new Vector2(300, 2) },
@@ -237,7 +238,6 @@ public static partial class Build
 			price.changeTarget = d;
 			price.startPrice = w.startPrice;
 			price.addPrice = w.addPrice;
-			price.fromThisLevelCantUseMoney = 8;
 			WeaponPropChangeLite prop = Add<WeaponPropChangeLite>(go);
 			prop.changeTarget = d;
 			prop.startProp1 = w.start1;

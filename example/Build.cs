@@ -88,6 +88,22 @@ public static partial class Build
 		return gui;
 	}
 
+	/// <summary>A GUIText whose TextControler shows it in the player's language.</summary>
+	public static TextControler LangText(string name, Transform parent, float x, float y, string en, string zh)
+	{
+		GUIText text = Text(name, parent, x, y);
+		TextControler spt = Add<TextControler>(text.gameObject);
+		spt.myTF = text.transform;
+		spt.myText = text;
+		spt.color = Color.white;
+		spt.haveMutilLang = spt.useSingleText = true;
+		spt.fonts = new[] { FontNamed("font_en"), FontNamed("font_zh") };
+		spt.fontsMat = new[] { Mat("font_en"), Mat("font_zh") };
+		spt.fontsSize = new[] { Vector3.one, Vector3.one };
+		spt.fontsText = new[] { en, zh };
+		return spt;
+	}
+
 	public static AudioSource Audio(string name, Transform parent)
 	{
 		AudioSource source = Add<AudioSource>(Obj(name, parent));

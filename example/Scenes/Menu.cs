@@ -6,16 +6,7 @@ public static partial class Build
 	static void Menu()
 	{
 		MenuManager menu = Add<MenuManager>(Obj("MenuManager"));
-		GUIText title = Text("title", null, 0.4f, 0.9f);
-		TextControler titleText = Add<TextControler>(title.gameObject);
-		titleText.myTF = title.transform;
-		titleText.myText = title;
-		titleText.color = Color.white;
-		titleText.haveMutilLang = titleText.useSingleText = true;
-		titleText.fonts = new[] { FontNamed("font_en"), FontNamed("font_zh") };
-		titleText.fontsMat = new[] { Mat("font_en"), Mat("font_zh") };
-		titleText.fontsSize = new[] { Vector3.one, Vector3.one };
-		titleText.fontsText = new[] { "Side Shooter", "横版射击" };
+		LangText("title", null, 0.4f, 0.9f, "Side Shooter", "横版射击");
 		// The word buttons in the middle, the sign-in ones left, the sharing ones right (out of view in language 1).
 		menu.butStart = Button("butStart", null, 0.5f, 0.62f, 0.25f, 0.1f, true).guiTexture;
 		menu.butOption = Button("butOption", null, 0.5f, 0.48f, 0.25f, 0.1f, true).guiTexture;

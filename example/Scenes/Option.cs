@@ -6,16 +6,7 @@ public static partial class Build
 	static void Option()
 	{
 		OptionManager option = Add<OptionManager>(Obj("OptionManager"));
-		GUIText title = Text("title", null, 0.45f, 0.9f);
-		TextControler titleText = Add<TextControler>(title.gameObject);
-		titleText.myTF = title.transform;
-		titleText.myText = title;
-		titleText.color = Color.white;
-		titleText.haveMutilLang = titleText.useSingleText = true;
-		titleText.fonts = new[] { FontNamed("font_en"), FontNamed("font_zh") };
-		titleText.fontsMat = new[] { Mat("font_en"), Mat("font_zh") };
-		titleText.fontsSize = new[] { Vector3.one, Vector3.one };
-		titleText.fontsText = new[] { "Options", "设置" };
+		LangText("title", null, 0.45f, 0.9f, "Options", "设置");
 		// The manager draws the buttons' textures itself (refleshBut), by language.
 		option.butSound = Gui("butSound", null, 0.5f, 0.7f, 0.25f, 0.1f);
 		option.butMusic = Gui("butMusic", null, 0.5f, 0.55f, 0.25f, 0.1f);

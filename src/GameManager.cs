@@ -245,6 +245,7 @@ public class GameManager : MonoBehaviour
 		FlyBomb.enemyMask = enemyMask;
 		EnemyRandomCreater.manager = this;
 		Enemy.manager = this;
+		EnemyTrigger.gameManager = this;
 		EnemyWeapon.manager = this;
 		PlayerBullet.manager = this;
 		EnemyBullet.manager = this;

@@ -93,6 +93,8 @@ namespace UnityEngine
 
 	public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
 
+	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
+
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
@@ -101,6 +103,7 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public bool isKinematic;
 		public bool freezeRotation;
+		public RigidbodyConstraints constraints;
 		[NonSerialized] internal Vector3 force;
 
 		public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
@@ -196,6 +199,10 @@ namespace UnityEngine
 				body.velocity += body.force * dt;
 				body.force = Vector3.zero;
 				if (body.drag > 0) body.velocity *= 1 / (1 + body.drag * dt);
+				// A frozen axis keeps its position whatever pushes the body.
+				Vector3 v = body.velocity;
+				for (int axis = 0; axis < 3; axis++) if (((int)body.constraints & 2 << axis) != 0) v[axis] = 0;
+				body.velocity = v;
 				body.transform.position += body.velocity * dt;
 				foreach (Collider own in all.Where(c => bodyOf[c] == body && !c.isTrigger))
 					foreach (Collider solid in all.Where(c => bodyOf[c] == null && !c.isTrigger && !Ignored(own, c)))

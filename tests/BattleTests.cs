@@ -463,4 +463,58 @@ public class BattleTests
 		Assert.Equal(cd * Mathf.Pow(0.99f, 1000), creater.brushCD, 3);
 		Assert.Equal(new[] { 1.5f, 2.5f, 1.5f }, new[] { GlobalData.enemyHPModifer, GlobalData.enemyAttackModifer, GlobalData.enemySpeedModifer });
 	}
+
+	[Fact]
+	public void AimCritLockOnAndBigWaves()
+	{
+		Run run = Quiet(99, ("gunAmmo7", 40), ("gunHave7", 1), ("gunUpgrade1Level0", 12));
+		Player player = run.Find<Player>();
+		PlayerControler control = run.Find<PlayerControler>();
+		GameManager manager = run.Find<GameManager>();
+		// PlayerInti caps a stored armour level above 9 at the tables' last entry.
+		Assert.Equal((9, 280f), (player.HPlevel, player.maxHP));
+		// Auto-aim takes the enemy nearest in angle to the stick, and none at the strict limit.
+		Enemy left = Spawn(run, 0, -1), right = Spawn(run, 0, 1);
+		control.guiManager.shootDir = Vector3.left;
+		Assert.Equal(left.transform, control.FindAEnemy());
+		control.guiManager.shootDir = Vector3.right;
+		Assert.Equal(right.transform, control.FindAEnemy());
+		control.maxAss = 0;
+		Assert.Null(control.FindAEnemy());
+		// A crit chance of 1 doubles a bullet's damage, 0 never does.
+		manager.GenPlayerBullet(0, player.gunSpt[4].firePosTF, 10, 0, 1);
+		Assert.Equal(20, manager.newPlayerBulletSpt.damage);
+		manager.GenPlayerBullet(0, player.gunSpt[4].firePosTF, 10, 0, 0);
+		Assert.Equal(10, manager.newPlayerBulletSpt.damage);
+		// The launcher locks onto the enemy in its line and lets go once it is gone.
+		Clear(run);
+		player.DontUseCurGun();
+		player.UseThisGun(7);
+		MissileLauncher launcher = (MissileLauncher)player.gunSpt[7];
+		Enemy target = Spawn(run, 0, -0.6f);
+		run.Do("wait 3", "key Keypad4 2");
+		Assert.Equal(target.transform, launcher.targetTag);
+		Assert.True(launcher.haveLockTarget);
+		Object.Destroy(target.gameObject);
+		run.Do("wait 1", "key Keypad4 2");
+		Assert.False(launcher.haveLockTarget);
+		// A big wave comes when its timer runs out and sends bigWaveCount enemies, then stops.
+		Clear(run);
+		EnemyRandomCreater creater = run.Find<EnemyRandomCreater>();
+		creater.haveBigWave = true;
+		creater.bigWaveCountMax = 3;
+		creater.bigWaveBetweenCur = 1;
+		creater.EngageBigWave(0.5f);
+		Assert.False(creater.bigWaving);
+		creater.EngageBigWave(0.5f);
+		Assert.True(creater.bigWaving);
+		Assert.Equal((3, creater.bigWaveBetween), (creater.bigWaveCount, creater.bigWaveBetweenCur));
+		creater.haveBigWave = false;
+		creater.curBrushCD = 0;
+		creater.enabled = true;
+		for (int i = 0; i < 30 && creater.bigWaving; i++) run.Do("wait");
+		Assert.False(creater.bigWaving);
+		Assert.Equal(3, Enemies().Count);
+		Assert.Empty(Engine.Errors);
+	}
 }

@@ -71,7 +71,6 @@ namespace UnityEngine
 				if (!g.destroyed && g.transform.parent == null && !g.keptOnLoad) DestroyNow(g);
 			levelStart = time;
 			Application.loadedLevel = Array.IndexOf(LevelNames, name);
-			Application.loadedLevelName = name;
 			Emit("scene " + name);
 			Build(() => Loader?.Invoke(name));
 			foreach (MonoBehaviour mb in Live<MonoBehaviour>().ToArray()) if (Runs(mb)) Send(mb, "OnLevelWasLoaded", Application.loadedLevel);
@@ -382,15 +381,11 @@ namespace UnityEngine
 		public static float timeScale { get; set; } = 1;
 		public static float time { get { return (float)Engine.time; } }
 		public static float timeSinceLevelLoad { get { return (float)(Engine.time - Engine.levelStart); } }
-		public static int frameCount { get { return Engine.frame; } }
-		public static float realtimeSinceStartup { get { return Engine.frame * Engine.FrameTime; } }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Emit("log " + message); }
-		public static void LogWarning(object message) { Engine.Emit("log " + message); }
-		public static void LogError(object message) { Engine.Emit("log " + message); }
 	}
 
 	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
@@ -399,7 +394,6 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static int loadedLevel { get; internal set; } = -1;
-		public static string loadedLevelName { get; internal set; } = "";
 		public static string persistentDataPath
 		{
 			get
@@ -456,14 +450,10 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
-		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out string v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : defaultValue; }
 		public static float GetFloat(string key) { return GetFloat(key, 0); }
 		public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue; }
-		public static string GetString(string key) { return GetString(key, ""); }
-		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 
 		public static void Save()
 		{
@@ -485,7 +475,6 @@ namespace UnityEngine
 	{
 		public Vector2 position;
 		public TouchPhase phase;
-		public int fingerId;
 	}
 
 	/// <summary>Input as the host sets it before each frame: the mouse, its left button and the keys held.</summary>
@@ -503,7 +492,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int index) { return index == 0 && !button && lastButton; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key) && !lastKeys.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !keys.Contains(key) && lastKeys.Contains(key); }
 
 		public static void SetMouse(float x, float y, bool held) { mousePosition = new Vector3(x, y, 0); button = held; }
 		public static void SetKeys(params KeyCode[] held) { keys.Clear(); keys.UnionWith(held); }

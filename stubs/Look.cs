@@ -64,7 +64,6 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit;
 		public Vector3 localVelocity;
 		public float minSize = 0.1f, maxSize = 0.1f;
 		public int emitted;
@@ -86,7 +85,6 @@ namespace UnityEngine
 			Vector3 p = transform.position;
 			return new Rect(p.x * Screen.width, p.y * Screen.height, 0, 0);
 		}
-		public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(screenPosition); }
 	}
 
 	public class GUITexture : GUIElement
@@ -225,7 +223,6 @@ namespace UnityEngine
 		}
 
 		public bool isPlaying { get { return states != null && Array.Exists(new List<AnimationState>(states.Values).ToArray(), s => s.enabled); } }
-		public bool IsPlaying(string name) { return this[name].enabled; }
 
 		public bool Play() { return clip != null && Play(clip.name); }
 		public bool Play(string name)
@@ -260,7 +257,6 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1;
 		public bool loop;
 		bool playing;
 

@@ -128,7 +128,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody;
 		public Transform transform;
 		public GameObject gameObject;
-		public Vector3 relativeVelocity;
 		public ContactPoint[] contacts;
 	}
 

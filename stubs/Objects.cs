@@ -229,11 +229,16 @@ namespace UnityEngine
 
 		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
+		// Each level's own scale, rotation and position in turn, so a child under a mirrored parent is mirrored too.
+		public Vector3 TransformPoint(Vector3 p)
+		{
+			Vector3 inParent = localPosition + localRotation * Vector3.Scale(localScale, p);
+			return parentTF == null ? inParent : parentTF.TransformPoint(inParent);
+		}
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
-			Vector3 local = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
-			return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
+			Vector3 local = Quaternion.Inverse(localRotation) * ((parentTF == null ? p : parentTF.InverseTransformPoint(p)) - localPosition);
+			return new Vector3(Div(local.x, localScale.x), Div(local.y, localScale.y), Div(local.z, localScale.z));
 		}
 	}
 }

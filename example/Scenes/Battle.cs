@@ -196,11 +196,11 @@ public static partial class Build
 		{
 			BattleGun<Gun>("gun0", anchor, weapons[0], 9, 1),
 			BattleGun<Shotgun>("shotgun", anchor, weapons[1], 0, 3),
-			BattleGun<Sniper>("sniper", anchor, weapons[2], 1, 8),
+			BattleGun<Sniper>("sniper", anchor, weapons[2], 3, 8),
 			BattleGun<Gauss>("gauss", anchor, weapons[3], 0, 5),
 			BattleGun<Machinegun>("machinegun", anchor, weapons[4], 0, 5),
 			BattleGun<Laser>("laser", anchor, weapons[5], 1, 4),
-			BattleGun<Saw>("saw", anchor, weapons[6], 2, 0.5f),
+			BattleGun<Saw>("saw", anchor, weapons[6], 1, 0.5f),
 			BattleGun<MissileLauncher>("missileLauncher", anchor, weapons[7], 2, 3),
 		};
 		player.gunGO = System.Array.ConvertAll(player.gunSpt, g => g.gameObject);

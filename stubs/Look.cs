@@ -148,14 +148,17 @@ namespace UnityEngine
 	public static class GUI
 	{
 		static readonly Dictionary<string, string> labels = new Dictionary<string, string>();
+		static int clickUsedFrame = -1;
 
 		public static GUISkin skin { get; set; }
 
 		public static bool Button(Rect position, string text)
 		{
-			// A click: the button comes up inside the rect.
+			// A click: the button comes up inside the rect. As in Unity, the first button to take it uses it up for the frame.
 			Vector3 m = Input.mousePosition;
-			return Input.GetMouseButtonUp(0) && position.Contains(new Vector2(m.x, Screen.height - m.y));
+			if (clickUsedFrame == Engine.frame || !Input.GetMouseButtonUp(0) || !position.Contains(new Vector2(m.x, Screen.height - m.y))) return false;
+			clickUsedFrame = Engine.frame;
+			return true;
 		}
 
 		public static void Label(Rect position, string text)
@@ -166,7 +169,7 @@ namespace UnityEngine
 			Engine.Emit("label " + text);
 		}
 
-		internal static void Clear() { labels.Clear(); }
+		internal static void Clear() { labels.Clear(); clickUsedFrame = -1; }
 	}
 
 	public enum AnimationBlendMode { Blend, Additive }

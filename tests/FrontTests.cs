@@ -9,7 +9,7 @@ public class FrontTests
 	// Button centres in mouse pixels, from the builders' viewport places and the code's own GUI rects.
 	const string Start = "tap 480 397", Option = "tap 480 307", Credit = "tap 480 218", Exit = "tap 480 128", Leader = "tap 96 384", Achv = "tap 96 288";
 	const string Sound = "tap 480 448", Music = "tap 480 352", Language = "tap 480 256", OptionExit = "tap 480 128";
-	const string XmlSave = "tap 140 455", XmlLoad = "tap 235 455", TapTest = "tap 60 580", TapOption = "tap 60 500";
+	const string XmlSave = "tap 85 455", XmlLoad = "tap 235 455", TapTest = "tap 60 580", TapOption = "tap 60 500";
 
 	[Fact]
 	public void MenuButtonsOpenPagesScenesAndSignIn()
@@ -84,7 +84,10 @@ public class FrontTests
 		Assert.All(values, v => Assert.InRange(v, 0, 9));
 		Assert.Contains("active YieldTest false", run.Do("wait 30"));
 
-		Assert.Contains("label Saved", run.Do(XmlSave));
+		// The save button lies over TapToContinue's Option button: the click is taken by the save alone.
+		var saved = run.Do(XmlSave, "wait");
+		Assert.Contains("label Saved", saved);
+		Assert.DoesNotContain("scene option", saved);
 		Assert.Contains("测试2", File.ReadAllText(Path.Combine(Application.persistentDataPath, "TestData.xml")));
 		var shown = run.Do(XmlLoad);
 		foreach (string label in new[] { "label Test1", "label 测试2", "label 1.23", "label 50" }) Assert.Contains(label, shown);

@@ -41,9 +41,14 @@ public class GlobalData : MonoBehaviour {
 
     void Awake() {
         ResetData();
+        ResetGunData();
     }
 
     public static void ResetGunData() {
+        if ( !PlayerPrefs.HasKey( "gunHave4" ) )
+            PlayerPrefs.SetInt( "gunHave4", 1 );
+        if ( !PlayerPrefs.HasKey( "gunAmmo4" ) )
+            PlayerPrefs.SetInt( "gunAmmo4", -1 );
     }
 
     public static void ResetData() {

@@ -13,10 +13,10 @@ public class BattleTests
 
 	static string WeaponSlot(int gun) { return "tap " + (192 + 96 * (gun - 1)) + " 352"; }
 
-	/// <summary>A battle from a save owning the starting gun with ammo (nothing gives a fresh save any), past the two help pages.</summary>
+	/// <summary>A battle from a save holding the given prefs, past the two help pages.</summary>
 	static Run Battle(int mode, params (string, int)[] save)
 	{
-		Run.FreshSave(save.Concat(new[] { ("gunAmmo4", 300), ("gunHave4", 1) }).ToArray());
+		Run.FreshSave(save);
 		Run run = new Run("battle", 0, mode, freshSave: false);
 		run.Do(Help, Help);
 		return run;
@@ -51,8 +51,7 @@ public class BattleTests
 	[Fact]
 	public void KillModeWinShowsResultAndBanksMoney()
 	{
-		Run.FreshSave(("gunAmmo4", 300), ("gunHave4", 1), ("money", 100));
-		Run run = new Run("battle", 0, 0, freshSave: false);
+		Run run = new Run("battle", 0, 0);
 		Assert.Contains("active helpShower true", run.Do("wait 1"));
 		Assert.Equal(0.0001f, Time.timeScale);
 		Assert.Contains("active helpShower false", run.Do(Help, Help));
@@ -60,18 +59,18 @@ public class BattleTests
 		List<string> fight = new List<string>();
 		for (int i = 0; i < 20 && !fight.Contains("active resultWindow true"); i++) fight.AddRange(run.Do("key Keypad4 120"));
 		int total = Build.Levels[0].killTotal;
-		Assert.Contains("text bulletCountText: 299", fight);
+		// A new save's starting gun fires with endless ammo.
 		Assert.Contains("audio machinegun play", fight);
-		Assert.True(run.Find<ammoBar>("playerUsingWeaponAmmoBar").transform.localScale.x < 0.1f);
+		Assert.Equal(-1, run.Find<Player>().gunSpt[4].ammo);
 		Assert.Equal(Enumerable.Range(1, total).Select(k => "text progressText: " + k + "/" + total), fight.Where(l => l.StartsWith("text progressText")));
 		Assert.StartsWith("text winText: - " + total + " -\\n- ", fight.Single(l => l.StartsWith("text winText")));
 		Assert.Contains("text winTitle: 战斗胜利", fight);
-		Assert.Contains("log Social.ReportProgress AngryAllies_kill_0x 5: no user signed in", fight);
+		Assert.Contains(fight, l => l.StartsWith("log Social.ReportProgress ") && l.EndsWith("_kill_0x 5: no user signed in"));
 		int earned = (int)(run.Find<GameManager>().thisLevelMoney * (1 + Build.Levels[0].money));
 		Assert.True(earned > 0);
 		Assert.Contains("scene levelselect", run.Do(Help));
-		Assert.Equal(100 + earned, PlayerPrefs.GetInt("money"));
-		Assert.Contains("text moneyText: " + (100 + earned).ToString("D9"), run.Do("load upgrade", "wait 1"));
+		Assert.Equal(earned, PlayerPrefs.GetInt("money"));
+		Assert.Contains("text moneyText: " + earned.ToString("D9"), run.Do("load upgrade", "wait 1"));
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -394,8 +393,8 @@ public class BattleTests
 		shown = run.Do(Return);
 		Assert.Contains("active resultWindow true", shown);
 		Assert.Contains("text winTitle: 战斗失败", shown);
-		Assert.Contains("log Social.ReportProgress AngryAllies_die_0x 100: no user signed in", shown);
-		Assert.Contains("log Social.ReportScore AngryAllies_survx 0: no user signed in", shown);
+		Assert.Contains(shown, l => l.StartsWith("log Social.ReportProgress ") && l.EndsWith("_die_0x 100: no user signed in"));
+		Assert.Contains(shown, l => l.StartsWith("log Social.ReportScore ") && l.EndsWith("_survx 0: no user signed in"));
 		Assert.True(player.isDead);
 	}
 

@@ -95,7 +95,7 @@ public class CameraControler : MonoBehaviour {
 				shakeDir *= -1;
 				shakeGrade -= shakeDownSpeed * Time.timeScale;
 			}
-			else if(shakeGrade < 0)
+			else if(shakeGrade <= 0)
 			{
 				shakeGrade = 0;
 				shakeDir = 1;

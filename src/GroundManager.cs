@@ -111,7 +111,7 @@ public class GroundManager : MonoBehaviour {
    			tempTF.parent=myTF;	
    			
    			// Links the new piece so deletion can step from the oldest to the next.
-   			newGround.myNextGroundElement=tempGroundElement;
+   			if(newGround) newGround.myNextGroundElement=tempGroundElement;
    			newGround=tempGroundElement;
    			
    			curGroundIndex+=1;
@@ -138,7 +138,7 @@ public class GroundManager : MonoBehaviour {
    		
    			tempTF.parent=myTF;	
    			
-   			newGround.myNextGroundElement=tempGroundElement;
+   			if(newGround) newGround.myNextGroundElement=tempGroundElement;
    			newGround=tempGroundElement;
    			
    			genFlatGroundRate*=flatRate;
@@ -158,7 +158,7 @@ public class GroundManager : MonoBehaviour {
    		
    			tempTF.parent=myTF;	
    			
-   			newGround.myNextGroundElement=tempGroundElement;
+   			if(newGround) newGround.myNextGroundElement=tempGroundElement;
    			newGround=tempGroundElement;
    			
    			// After a non-flat piece, the next one is always flat.

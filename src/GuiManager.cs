@@ -601,6 +601,7 @@ public class GuiManager : MonoBehaviour
         yield return new WaitForSeconds (0.5f);
         
         Time.timeScale = 1;
+        changeActivityfinish();
             
           
          
@@ -677,6 +678,8 @@ public class GuiManager : MonoBehaviour
 	  if(Input.GetKeyDown(KeyCode.Pause))
             {
                 controlphase = Common.FIGHT_STATS;
+                Time.timeScale = 1;
+                pauseGroup.SetActiveRecursively(false);
                 pauseBut = 1;  
             }
 	  }

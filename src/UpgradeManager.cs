@@ -464,13 +464,14 @@ public class UpgradeManager : MonoBehaviour
 			// length 10 allows levels 0 to 9.
 			if (gunUpgrade1Level[index] < gunData[index].firstUpgradePrice.Length - 1) {
 				infoText1.text = "" + gunData[index].firstUpgradeInfo[gunUpgrade1Level[index]] + " > " + gunData[index].firstUpgradeInfo[gunUpgrade1Level[index] + 1];
-				// A money price of zero or less leaves the money button in whatever state it was
-				// in before, so only the gem option is refreshed for that level.
+				// A money price of zero or less hides the money button, leaving only the gem option
+				// for that level.
 				if (gunData[index].firstUpgradePrice[gunUpgrade1Level[index] + 1].x > 0) {
 					upgradeWithMoneyBut1.gameObject.SetActiveRecursively(true);
 					upgradeWithMoneyButText1.text = "" + gunData[index].firstUpgradePrice[gunUpgrade1Level[index] + 1].x + "";
 				} else {
 					Debug.Log(gunUpgrade1Level[index]);
+					upgradeWithMoneyBut1.gameObject.SetActiveRecursively(false);
 				}
 				upgradeWithGemBut1.gameObject.SetActiveRecursively(true);
 				upgradeWithGemButText1.text = "" + gunData[index].firstUpgradePrice[gunUpgrade1Level[index] + 1].y + "";
@@ -486,6 +487,7 @@ public class UpgradeManager : MonoBehaviour
 					upgradeWithMoneyButText2.text = "" + gunData[index].secondUpgradePrice[gunUpgrade2Level[index] + 1].x + "";
 				} else {
 					Debug.Log(gunUpgrade1Level[index]);
+					upgradeWithMoneyBut2.gameObject.SetActiveRecursively(false);
 				}
 				upgradeWithGemBut2.gameObject.SetActiveRecursively(true);
 				upgradeWithGemButText2.text = "" + gunData[index].secondUpgradePrice[gunUpgrade2Level[index] + 1].y + "";
@@ -500,9 +502,9 @@ public class UpgradeManager : MonoBehaviour
 			// Ammo rules: maxAmmo of zero means the weapon uses no ammo; a stored value of -1
 			// means endless ammo and is shown as full; otherwise buying is offered only while
 			// below the cap.
-			if (gunData[index].maxAmmo > 0 && gunAmmo[index] > 0) {
+			if (gunData[index].maxAmmo > 0 && gunAmmo[index] >= 0) {
 				ammoText.text = ammoString[GlobalData.langType] + ":  " + gunAmmo[index] + "/" + gunData[index].maxAmmo;
-				if (gunAmmo[index] < gunData[index].maxAmmo && gunAmmo[index] > 0) {	
+				if (gunAmmo[index] < gunData[index].maxAmmo && gunAmmo[index] >= 0) {	
 					buyAmmoBut.gameObject.SetActiveRecursively(true);
 					buyAmmoButText.text = "" + gunData[index].ammoPrice + "";
 					buyAmmoButText2.text = "+" + gunData[index].ammoAmount;

@@ -96,12 +96,18 @@ public class XML : MonoBehaviour {
 		StreamReader _streamReader = File.OpenText(_FileLocation + "/" + _FileName);
 		// Expects at least ten lines and a myData array of length ten or more; a shorter file
 		// yields null lines that DeserializeObject cannot read.
-		for(i=0;i<10;i++)
+		try
 		{
-			_data = _streamReader.ReadLine();
-			myData[i] = (DeserializeObject((string)_data) as UserData);
+			for(i=0;i<10;i++)
+			{
+				_data = _streamReader.ReadLine();
+				myData[i] = (DeserializeObject((string)_data) as UserData);
+			}
 		}
-		_streamReader.Close();
+		finally
+		{
+			_streamReader.Close();
+		}
 	}
 	
 	public GUISkin guiSkin;

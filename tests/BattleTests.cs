@@ -134,6 +134,10 @@ public class BattleTests
 		run.Do("wait 20");
 		Assert.Equal(0, cam.shakeGrade);
 		Assert.Equal(cam.normalCameraSize, cam.myCamera.orthographicSize);
+		// A shake that decays to exactly zero also ends at the normal size.
+		run.Find<GameManager>().MainCameraWeaponShake(cam.shakeDownSpeed);
+		run.Do("wait 2");
+		Assert.Equal(cam.normalCameraSize, cam.myCamera.orthographicSize);
 		Assert.Empty(Engine.Errors);
 	}
 

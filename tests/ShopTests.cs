@@ -74,14 +74,20 @@ public class ShopTests
 	[Fact]
 	public void EachUpgradePurchaseChargesItsPriceOrShowsTheTip()
 	{
-		// Shotgun: damage at level 7 (the next costs 1500 or 11 gems), ammo 50 of 60; the machine gun owned, ammo 100 of 300.
-		Run run = Start("upgrade", ("money", 590), ("gem", 12), ("gunUpgrade1Level1", 7), ("gunAmmo1", 50), ("gunHave4", 1), ("gunAmmo4", 100));
+		// Shotgun: damage at level 7 (the next costs 1500 or 11 gems, the one after gems only), ammo 50 of 60; the machine gun
+		// owned, ammo 100 of 300; the Gauss owned, out of ammo.
+		Run run = Start("upgrade", ("money", 590), ("gem", 12), ("gunUpgrade1Level1", 7), ("gunAmmo1", 50), ("gunHave4", 1), ("gunAmmo4", 100), ("gunHave3", 1));
 		UpgradeManager shop = run.Find<UpgradeManager>();
+		WeaponPriceChangeLite prices = shop.gunData[1].GetComponent<WeaponPriceChangeLite>();
+		prices.fromThisLevelCantUseMoney = 9;
+		prices.Start();
 		run.Do(Drag(1), Settle);
 		Assert.Contains("text tipsText: 金钱不足", run.Do(Money1));
 		Assert.Equal((590, 7), (shop.money, shop.gunUpgrade1Level[1]));
-		run.Do(Gem1);
+		Assert.Contains("active upgradeWithMoneyBut1 false", run.Do(Gem1));
 		Assert.Equal((1, 8), (shop.gem, shop.gunUpgrade1Level[1]));
+		run.Do(Money1);
+		Assert.Equal((590, 8), (shop.money, shop.gunUpgrade1Level[1]));
 		Assert.Contains("text tipsText: 宝石数量不足", run.Do(Gem1));
 		Assert.Equal((1, 8), (shop.gem, shop.gunUpgrade1Level[1]));
 		run.Do(Money2);
@@ -96,6 +102,8 @@ public class ShopTests
 		run.Do(Drag(2), Settle);
 		Assert.Contains("text tipsText: 金钱不足", run.Do(Ammo));
 		Assert.Equal((40, 100), (shop.money, shop.gunAmmo[4]));
+		Assert.Contains("text ammoText: 弹药:  0/40", run.Do(Drag(-1), Settle));
+		Assert.True(shop.buyAmmoBut.gameObject.active);
 	}
 
 	[Fact]

@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using System.Collections;
 [Serializable]
@@ -294,7 +293,7 @@ public class GameManager : MonoBehaviour
 	{
 		if (GlobalData.curMode == 0)
 		{
-			progressText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, curKill), "/"), totalKill);
+			progressText.text = curKill + "/" + totalKill;
 			if (curKill >= totalKill)
 			{
 				StartCoroutine_Auto(WinLogic());
@@ -316,7 +315,7 @@ public class GameManager : MonoBehaviour
 					curRun = totalRun;
 					StartCoroutine_Auto(WinLogic());
 				}
-				progressText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Mathf.Round(curRun)), "/"), Mathf.Round(totalRun));
+				progressText.text = Mathf.Round(curRun) + "/" + Mathf.Round(totalRun);
 			}
 			else
 			{
@@ -328,7 +327,7 @@ public class GameManager : MonoBehaviour
 						curSurv = totalSurv;
 						StartCoroutine_Auto(WinLogic());
 					}
-					progressText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, Mathf.Round(curSurv)), "/"), Mathf.Round(totalSurv));
+					progressText.text = Mathf.Round(curSurv) + "/" + Mathf.Round(totalSurv);
 				}
 				else
 				{
@@ -336,7 +335,7 @@ public class GameManager : MonoBehaviour
 					// count.
 					if (GlobalData.curMode == 99)
 					{
-						progressText.text = RuntimeServices.op_Addition(string.Empty, curKill);
+						progressText.text = "" + curKill;
 					}
 				}
 			}
@@ -361,7 +360,7 @@ public class GameManager : MonoBehaviour
 		GuiManager.controlphase = 21;
 		Time.timeScale = 0;
 		resultWindow.SetActiveRecursively(true);
-		int occupyLevel = PlayerPrefs.GetInt(RuntimeServices.op_Addition("occupyLevel", GlobalData.curLevel));
+		int occupyLevel = PlayerPrefs.GetInt("occupyLevel" + GlobalData.curLevel);
 		bool meowMeow = false;
 		// Remembers whether the area was already fully held before this win. The "area taken over"
 		// flags are only set on the win that first reaches 100.
@@ -384,10 +383,10 @@ public class GameManager : MonoBehaviour
 				PlayerPrefs.SetInt("lastGameTaveoverAreaNum", GlobalData.curLevel);
 			}
 		}
-		PlayerPrefs.SetInt(RuntimeServices.op_Addition("occupyLevel", GlobalData.curLevel), occupyLevel);
-		tempStr = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("- ", curKill), " -"), "\n");
-		tempStr = RuntimeServices.op_Addition(tempStr, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("- ", Mathf.Round(thisLevelMoney * (1 + levelDiffDatas[GlobalData.curLevel].enemyMoneyMulit))), " -"), "\n"));
-		tempStr = RuntimeServices.op_Addition(tempStr, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("- ", occupyLevel), "% (+"), i), "%)"), " -"));
+		PlayerPrefs.SetInt("occupyLevel" + GlobalData.curLevel, occupyLevel);
+		tempStr = "- " + curKill + " -" + "\n";
+		tempStr += "- " + Mathf.Round(thisLevelMoney * (1 + levelDiffDatas[GlobalData.curLevel].enemyMoneyMulit)) + " -" + "\n";
+		tempStr += "- " + occupyLevel + "% (+" + i + "%)" + " -";
 		guiManger.DisplayWinText(winTitleString[GlobalData.langType], tempStr);
 		i = PlayerPrefs.GetInt("totalKill");
 		i += curKill;
@@ -425,9 +424,9 @@ public class GameManager : MonoBehaviour
 		GuiManager.controlphase = 21;
 		Time.timeScale = 0;
 		resultWindow.SetActiveRecursively(true);
-		tempStr = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("- ", curKill), " -"), "\n");
-		tempStr = RuntimeServices.op_Addition(tempStr, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("- ", Mathf.Round(thisLevelMoney * (1 + levelDiffDatas[GlobalData.curLevel].enemyMoneyMulit))), " -"), "\n"));
-		tempStr = RuntimeServices.op_Addition(tempStr, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("- ", PlayerPrefs.GetInt(RuntimeServices.op_Addition("occupyLevel", GlobalData.curLevel))), "%"), " -"));
+		tempStr = "- " + curKill + " -" + "\n";
+		tempStr += "- " + Mathf.Round(thisLevelMoney * (1 + levelDiffDatas[GlobalData.curLevel].enemyMoneyMulit)) + " -" + "\n";
+		tempStr += "- " + PlayerPrefs.GetInt("occupyLevel" + GlobalData.curLevel) + "%" + " -";
 		guiManger.DisplayWinText(loseTitleString[GlobalData.langType], tempStr);
 		GameCenterManager.ReportAchivement("AngryAllies_die_0x", 100);
 		i = PlayerPrefs.GetInt("totalKill");
@@ -824,7 +823,7 @@ public class GameManager : MonoBehaviour
 		// A count of -1 marks a weapon without ammo. It clears the text and shows a near-full bar.
 		if (count != -1f)
 		{
-			bulletCountText.text = RuntimeServices.op_Addition(string.Empty, count);
+			bulletCountText.text = "" + count;
 			// A maxAmmo of 0 would give an infinite or NaN scale.
 			foo = count / maxAmmo;
 			playerUsingWeaponAmmoBarSpt.SetScale(foo);

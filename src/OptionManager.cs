@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -150,7 +148,7 @@ public class OptionManager : MonoBehaviour
     public virtual System.Collections.IEnumerator WaitAndPrint(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        print(RuntimeServices.op_Addition("WaitAndPrint ", (object)Time.time));
+        print("WaitAndPrint " + Time.time);
     }
     public virtual void OnApplicationPause()
     {
@@ -160,12 +158,12 @@ public class OptionManager : MonoBehaviour
         // isChangeActivity is false.
         if (this.inGame == true && this.isChangeActivity == false)
         {
-            Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Pause", "inGame"), (object)this.inGame), "changeActivity"), (object)this.isChangeActivity), "弹出游戏"));
+            Debug.Log("Pause" + "inGame" + this.inGame + "changeActivity" + this.isChangeActivity + "弹出游戏");
             this.inGame = false;
         }
         else if (this.inGame == false && this.isChangeActivity == false)
         {
-            Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Pause", "inGame"), (object)this.inGame), "changeActivity"), (object)this.isChangeActivity), "回到游戏"));
+            Debug.Log("Pause" + "inGame" + this.inGame + "changeActivity" + this.isChangeActivity + "回到游戏");
             this.inGame = true;
         }
     }

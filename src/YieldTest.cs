@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 using UnityEngine;
 
 [Serializable]
@@ -11,7 +9,7 @@ public class YieldTest : MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator Start()
     {
-        print(RuntimeServices.op_Addition("Starting ", (object)Time.time));
+        print("Starting " + Time.time);
         yield return new WaitForSeconds(0.5f);
         // After this the object stops updating.
         this.gameObject.active = false;
@@ -22,7 +20,7 @@ public class YieldTest : MonoBehaviour
     public virtual System.Collections.IEnumerator WaitAndPrint(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
-        print(RuntimeServices.op_Addition("WaitAndPrint ", (object)Time.time));
+        print("WaitAndPrint " + Time.time);
     }
     public virtual void Main()
     {

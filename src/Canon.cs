@@ -83,7 +83,7 @@ public class Canon : Enemy
 							}
 							// Flashes the muzzle flare for 0.03 s in parallel with the next
 							// action.
-							StartCoroutine(FuckYouUnity());
+							StartCoroutine(FlashShootFlare());
 							LeaveCurAction();
 						}
 						break;
@@ -192,7 +192,7 @@ public class Canon : Enemy
 	}
 	
 	//========================Coroutine & Invoke========================
-	public override IEnumerator FuckYouUnity()
+	public override IEnumerator FlashShootFlare()
 	{
 		shootFlare.active = true;
 		yield return new WaitForSeconds(0.03f);

@@ -170,7 +170,7 @@ public class Enemy : MonoBehaviour
 		}
 	}
 	
-	public virtual IEnumerator FuckYouUnity()
+	public virtual IEnumerator FlashShootFlare()
 	{
 		yield break;
 	}

@@ -3,13 +3,13 @@ using UnityEngine;
 [System.Serializable]
 public class GameCenterManager : MonoBehaviour {
 
-    public static GameCenterManager fuckme;
+    public static GameCenterManager instance;
     /// <summary>
     /// Start this instance.
     /// </summary>
     // Use this for initialization
     void Start() {
-        fuckme = this;
+        instance = this;
     }
 
     public static void ShowLeaderBoard() {

@@ -262,9 +262,9 @@ public class GameManager : MonoBehaviour
 		}
 		GlobalData.randomGround = true;
 		SetUpLevelDiffcult();
-		if ((UnityEngine.Object) SoundManager.fuckMe)
+		if ((UnityEngine.Object) SoundManager.instance)
 		{
-			SoundManager.fuckMe.PlayMusic(UnityEngine.Random.Range(0, 3));
+			SoundManager.instance.PlayMusic(UnityEngine.Random.Range(0, 3));
 		}
 	}
 	
@@ -283,9 +283,9 @@ public class GameManager : MonoBehaviour
 		// screens show this same product but never store it.
 		thisLevelMoney = (int) (thisLevelMoney * (1 + levelDiffDatas[GlobalData.curLevel].enemyMoneyMulit));
 		PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money") + thisLevelMoney);
-		if ((UnityEngine.Object) SoundManager.fuckMe)
+		if ((UnityEngine.Object) SoundManager.instance)
 		{
-			SoundManager.fuckMe.PlayMusic(5);
+			SoundManager.instance.PlayMusic(5);
 		}
 	}
 	
@@ -352,21 +352,21 @@ public class GameManager : MonoBehaviour
 		// real seconds at 0.3. The game then fully pauses at timeScale 0 for the result window.
 		GuiManager.controlphase = 123;
 		Time.timeScale = 0.3f;
-		if ((UnityEngine.Object) SoundManager.fuckMe)
+		if ((UnityEngine.Object) SoundManager.instance)
 		{
-			SoundManager.fuckMe.PlayMusic(4);
+			SoundManager.instance.PlayMusic(4);
 		}
 		yield return new WaitForSeconds(1);
 		GuiManager.controlphase = 21;
 		Time.timeScale = 0;
 		resultWindow.SetActiveRecursively(true);
 		int occupyLevel = PlayerPrefs.GetInt("occupyLevel" + GlobalData.curLevel);
-		bool meowMeow = false;
+		bool notOccupiedBefore = false;
 		// Remembers whether the area was already fully held before this win. The "area taken over"
 		// flags are only set on the win that first reaches 100.
 		if (occupyLevel < 100)
 		{
-			meowMeow = true;
+			notOccupiedBefore = true;
 		}
 		// Territory gain is random within the level's occupyAddMin..occupyAddMax, and the int
 		// Range excludes the max. i is reused afterward as the displayed gain.
@@ -377,7 +377,7 @@ public class GameManager : MonoBehaviour
 		if (occupyLevel >= 100)
 		{
 			occupyLevel = 100;
-			if (meowMeow)
+			if (notOccupiedBefore)
 			{
 				PlayerPrefs.SetInt("lastGameTaveoverAnArea", 1);
 				PlayerPrefs.SetInt("lastGameTaveoverAreaNum", GlobalData.curLevel);
@@ -415,9 +415,9 @@ public class GameManager : MonoBehaviour
 		isWin = true;
 		player.isGod = true;
 		GuiManager.controlphase = 123;
-		if ((UnityEngine.Object) SoundManager.fuckMe)
+		if ((UnityEngine.Object) SoundManager.instance)
 		{
-			SoundManager.fuckMe.PlayMusic(3);
+			SoundManager.instance.PlayMusic(3);
 		}
 		// Unlike WinLogic, this pauses at once with no slow-motion step, so the 123 phase above is
 		// overwritten straight away.

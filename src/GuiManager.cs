@@ -596,7 +596,7 @@ public class GuiManager : MonoBehaviour
         // slow motion before normal speed returns.
         Time.timeScale = 0.3f;
         
-        if(SoundManager.fuckMe)SoundManager.fuckMe.PlayMusic(3);        
+        if(SoundManager.instance)SoundManager.instance.PlayMusic(3);        
         
         yield return new WaitForSeconds (0.5f);
         

@@ -48,13 +48,13 @@ public class Shotgun : Gun {
 		
 		manager.CallGunFire(1, flarePosTF);
 		player.BlendArmAnim(recoilAnim);
-		StartCoroutine(fuckYouUnity());
+		StartCoroutine(ReloadAndEjectShell());
 	}
 	
 	/// <summary>
 	/// Plays the pump reload and ejects the shell 0.3 seconds after the shot.
 	/// </summary>
-	public virtual IEnumerator fuckYouUnity(){
+	public virtual IEnumerator ReloadAndEjectShell(){
 		yield return new WaitForSeconds(0.3f);
 		player.BlendArmAnim(reloadAnim);
 		manager.CallGunShell(shellPosTF.position, (shellPosTF.position - shellDirTF.position), 1);

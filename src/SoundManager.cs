@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class SoundManager : MonoBehaviour {
 
-    public static SoundManager fuckMe;
+    public static SoundManager instance;
 
     public AudioSource[] mySounds; // bulletsound, enemyAttack,playerAttack
     public AudioSource[] exploSounds;
@@ -12,7 +12,7 @@ public class SoundManager : MonoBehaviour {
     public int curMusic;
 
     public void Awake() {
-        fuckMe = this;
+        instance = this;
 
         GlobalData.sound2D = this;
         DontDestroyOnLoad( gameObject );

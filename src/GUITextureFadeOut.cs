@@ -24,9 +24,8 @@ public class GUITextureFadeOut : MonoBehaviour {
 
     public void FadeOut() {
         gameObject.active = true;
-        int myAlpha = 0;
         Color myColor = myTexture.color;
-        myColor.a = myAlpha;
+        myColor.a = 0;
         myTexture.color = myColor;
     }
 }

@@ -252,17 +252,16 @@ public class GameManager : MonoBehaviour
 		Bonus.manager = this;
 		GenPlayer();
 		GenPlayerWeapon(weaponIndexArray);
-		i = 0;
-		for (; i < gunFirePatMat.Length; i++)
+		for (i = 0; i < gunFirePatMat.Length; i++)
 		{
 			// Reading .material gives each renderer its own material instance, so CallGunFire can
 			// shift one flash's texture offset without touching the shared asset. The arrays
 			// gunFirePatRenderer and gunFirePatMat must be the same length.
-			gunFirePatMat[i] = ((Renderer) gunFirePatRenderer[i]).material;
+			gunFirePatMat[i] = gunFirePatRenderer[i].material;
 		}
 		GlobalData.randomGround = true;
 		SetUpLevelDiffcult();
-		if ((UnityEngine.Object) SoundManager.instance)
+		if (SoundManager.instance)
 		{
 			SoundManager.instance.PlayMusic(UnityEngine.Random.Range(0, 3));
 		}
@@ -283,7 +282,7 @@ public class GameManager : MonoBehaviour
 		// screens show this same product but never store it.
 		thisLevelMoney = (int) (thisLevelMoney * (1 + levelDiffDatas[GlobalData.curLevel].enemyMoneyMulit));
 		PlayerPrefs.SetInt("money", PlayerPrefs.GetInt("money") + thisLevelMoney);
-		if ((UnityEngine.Object) SoundManager.instance)
+		if (SoundManager.instance)
 		{
 			SoundManager.instance.PlayMusic(5);
 		}
@@ -296,7 +295,7 @@ public class GameManager : MonoBehaviour
 			progressText.text = curKill + "/" + totalKill;
 			if (curKill >= totalKill)
 			{
-				StartCoroutine_Auto(WinLogic());
+				StartCoroutine(WinLogic());
 			}
 		}
 		else
@@ -313,7 +312,7 @@ public class GameManager : MonoBehaviour
 				if (curRun >= totalRun)
 				{
 					curRun = totalRun;
-					StartCoroutine_Auto(WinLogic());
+					StartCoroutine(WinLogic());
 				}
 				progressText.text = Mathf.Round(curRun) + "/" + Mathf.Round(totalRun);
 			}
@@ -325,7 +324,7 @@ public class GameManager : MonoBehaviour
 					if (curSurv >= totalSurv)
 					{
 						curSurv = totalSurv;
-						StartCoroutine_Auto(WinLogic());
+						StartCoroutine(WinLogic());
 					}
 					progressText.text = Mathf.Round(curSurv) + "/" + Mathf.Round(totalSurv);
 				}
@@ -352,7 +351,7 @@ public class GameManager : MonoBehaviour
 		// real seconds at 0.3. The game then fully pauses at timeScale 0 for the result window.
 		GuiManager.controlphase = 123;
 		Time.timeScale = 0.3f;
-		if ((UnityEngine.Object) SoundManager.instance)
+		if (SoundManager.instance)
 		{
 			SoundManager.instance.PlayMusic(4);
 		}
@@ -415,7 +414,7 @@ public class GameManager : MonoBehaviour
 		isWin = true;
 		player.isGod = true;
 		GuiManager.controlphase = 123;
-		if ((UnityEngine.Object) SoundManager.instance)
+		if (SoundManager.instance)
 		{
 			SoundManager.instance.PlayMusic(3);
 		}

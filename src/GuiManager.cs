@@ -517,19 +517,18 @@ public class GuiManager : MonoBehaviour
         // and "fail" and "usercancel" change nothing.
         changeActivityfinish();
         
-        String result = (String)(str);
-        if((result == "success"))
+        if(str == "success")
         {
             StartCoroutine(StartRevive());
         }
         else
         {
-            if((result == "fail"))
+            if(str == "fail")
             {
             }
             else
             {
-                if((result == "usercancel"))
+                if(str == "usercancel")
                 {
                 }
             }

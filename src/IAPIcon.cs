@@ -16,7 +16,7 @@ public class IAPIcon : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        foo = IAPManager.iconpos - (float)myindex;
+        foo = IAPManager.iconpos - myindex;
         foo /= 5;
         foo += 0.5f;
         if ( foo < 0.01f ) {

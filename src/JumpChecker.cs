@@ -33,18 +33,12 @@ public class JumpChecker : MonoBehaviour
     
 	public virtual bool JumpOnce ()
     {
-		bool canJump;
         if (jumpTimeAllow > 0)
         {
             jumpTimeAllow--;
-			
-			canJump = true;
+            return true;
         }
-		else
-		{
-			canJump = false;
-		}
-		return canJump;
+        return false;
     }
     
     public virtual void StopJump ()

@@ -44,7 +44,7 @@ public class OptionManager : MonoBehaviour
         {
             // Rebuilds a touch phase from the left mouse button so dealcontrol needs no separate
             // mouse path.
-            this.touchpoint = (Vector2)Input.mousePosition;
+            this.touchpoint = Input.mousePosition;
             this.touchphase = TouchPhase.Canceled;
             if (Input.GetMouseButton(0))
                 if (this.touchpoint == this.lasttouchpoint)
@@ -66,10 +66,9 @@ public class OptionManager : MonoBehaviour
         }
         else if (Input.touchCount > 0)
         {
-            this.i = 0;
             // Each touch is handled in turn, so two fingers landing on the same frame can both
             // trigger buttons.
-            for (; this.i < Input.touches.Length; this.i++)
+            for (this.i = 0; this.i < Input.touches.Length; this.i++)
             {
                 this.touchpoint = Input.touches[this.i].position;
                 this.touchphase = Input.touches[this.i].phase;

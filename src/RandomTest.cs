@@ -10,8 +10,7 @@ public class RandomTest : MonoBehaviour
     public float foo;
     public virtual void Start()
     {
-        this.i = 0;
-        for (; this.i < 100; this.i++)
+        for (this.i = 0; this.i < 100; this.i++)
         {
             // With int arguments the max value is excluded, so min=0 and max=3 gives 0, 1 or 2.
             // The result is stored as a float.

@@ -7,13 +7,10 @@ public class TestRigidbody : MonoBehaviour
     public virtual void Update()
     {
         // Moves the object one unit per second along world x, whatever the frame rate.
-        float newX = this.transform.position.x + Time.deltaTime;
         Vector3 position = this.transform.position;
-        float assignedX;
-        position.x = assignedX = newX;
-        Vector3 assignedPosition;
+        position.x += Time.deltaTime;
         // The position is copied, changed and assigned back because position is a struct.
-        this.transform.position = assignedPosition = position;
+        this.transform.position = position;
     }
     public virtual void Main()
     {

@@ -128,11 +128,10 @@ public class UpgradeManager : MonoBehaviour
 			notonmob = false;
 		else
 			notonmob = true;
-		i = 0;
 		// maxBeatLevel ends as the highest stage with occupation of at least 100, scanning stages
 		// 0 to maxLevel-1. It stays 0 when none qualify, which also makes weapons that need stage
 		// 0 count as earned.
-		for(; i < maxLevel; i++) {
+		for(i = 0; i < maxLevel; i++) {
 			if (PlayerPrefs.GetInt("occupyLevel" + i) >= 100) {
 				maxBeatLevel = i;
 			}
@@ -256,8 +255,7 @@ public class UpgradeManager : MonoBehaviour
 		moneyText.text = string.Empty;
 		// Pads money to nine digits by adding a zero for each power of ten above the value. For
 		// example, 1234 becomes 000001234.
-		i = 8;
-		for(; i > 0; i--) {
+		for(i = 8; i > 0; i--) {
 			if (Mathf.Pow(10, i) > money) {
 				moneyText.text += "0";
 			}
@@ -265,8 +263,7 @@ public class UpgradeManager : MonoBehaviour
 		moneyText.text += money;
 		gemText.text = string.Empty;
 		// Gems are padded to four digits the same way, so 7 becomes 0007.
-		i = 3;
-		for(; i > 0; i--) {
+		for(i = 3; i > 0; i--) {
 			if (Mathf.Pow(10, i) > gem) {
 				gemText.text += "0";
 			}
@@ -297,7 +294,7 @@ public class UpgradeManager : MonoBehaviour
 		if (touchphase == TouchPhase.Began) {
 			touchphasetoint = 1;
 		} else {
-			if (((touchphase == TouchPhase.Moved)) || ((touchphase == TouchPhase.Stationary))) {
+			if (touchphase == TouchPhase.Moved || touchphase == TouchPhase.Stationary) {
 				touchphasetoint = 2;
 			} else {
 				if (touchphase == TouchPhase.Ended) {
@@ -321,7 +318,7 @@ public class UpgradeManager : MonoBehaviour
 		// While the short-of-funds group is showing, the first tap only dismisses it and is not
 		// passed on to the buttons.
 		if (poorBGroup.active) {
-			if ((touchphasetoint == 1)) {
+			if (touchphasetoint == 1) {
 				poorBGroup.SetActiveRecursively(false);
 			}
 		} else {
@@ -554,11 +551,10 @@ public class UpgradeManager : MonoBehaviour
 		} else {
 			gunIcon[index].texture = gunData[index].lockIcon[GlobalData.langType];
 		}
-		i = 0;
 		j = 0;
 		// Counts owned weapons to report achievement progress as a percentage. For example, 4
 		// owned weapons gives 80, 50 and 40 for the 5-, 8- and 10-weapon goals.
-		for(; i < gunHave.Length; i++) {
+		for(i = 0; i < gunHave.Length; i++) {
 			if (gunHave[i] != 0) {
 				j++;
 			}

@@ -166,7 +166,6 @@ namespace UnityEngine
 		internal readonly List<Coroutine> routines = new List<Coroutine>();
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
 		public void StopAllCoroutines() { foreach (Coroutine c in routines) c.done = true; routines.Clear(); }
 		public static void print(object message) { Debug.Log(message); }
 	}

@@ -12,7 +12,7 @@ public class UserData {  public TestData _iUser = new TestData();}
 
 [System.Serializable]
 public class XML : MonoBehaviour {
-	private string X = "NONE";
+	private string status = "NONE";
 	/// <summary>
 	/// Path is only set in Awake, so saving or loading before Awake has no folder.
 	/// </summary>
@@ -55,13 +55,13 @@ public class XML : MonoBehaviour {
 				// record.
 				streamWriter.WriteLine(_data);
 			}
-			// X is the status text drawn in OnGUI.
-			X = "FSave";
+			// The status is drawn in OnGUI.
+			status = "FSave";
 			streamWriter.Close();
 		}
 		else
 		{
-			X = "Saved";
+			status = "Saved";
 		}
 		
 	}
@@ -87,7 +87,7 @@ public class XML : MonoBehaviour {
 		{
 			_streamWriter.WriteLine(_data);
 		}
-		X = "Saved";	
+		status = "Saved";	
 		_streamWriter.Close();
 	}
 
@@ -138,7 +138,7 @@ public class XML : MonoBehaviour {
 			GUI.Label(new Rect(110,275+10,50,25),myData[3]._iUser.Test3+"");
 			GUI.Label(new Rect(160,300+10,50,25),myData[4]._iUser.Test4+"");
 		}
-		GUI.Label(new Rect(170,160+10,150,50),X+"");
+		GUI.Label(new Rect(170,160+10,150,50),status+"");
 	}
 	
     public virtual string UTF8ByteArrayToString(byte[] characters) 

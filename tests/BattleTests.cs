@@ -1,4 +1,4 @@
-// The battle (jobs 5, 6 and 7 of ../shared/JOBS.md) through the example host, then the rules those jobs rest on.
+// The battle through the example host, then the rules it rests on.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The front screens: main menu (job 1), options (job 2) and the developer test screen (job 8), with the rules they rest on.
+// The front screens through the example host: main menu, options and the developer test screen, with the rules they rest on.
 using System.IO;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The upgrade shop and the store (jobs 3 and 4 of ../shared/JOBS.md) through the example host, then the
+// The upgrade shop and the store through the example host, then the
 // rules their purchases rest on.
 using System.Collections.Generic;
 using System.Linq;

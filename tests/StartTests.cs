@@ -1,8 +1,8 @@
-// What every job rests on: the persistent objects are built once a start and keep themselves across scenes, and a new save holds the starting gun.
+// What every start rests on: the persistent objects are built once a start and keep themselves across scenes, and a new save holds the starting gun.
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class StartTests
 {
 	[Fact]
 	public void PersistentObjectsSurviveSceneLoads()

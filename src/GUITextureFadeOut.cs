@@ -15,9 +15,8 @@ public class GUITextureFadeOut : MonoBehaviour {
     void Update() {
         if ( myTexture.color.a >= 0.5 ) {
         } else {
-            float myAlpha = myTexture.color.a + Time.deltaTime * fadeOutSpeed;
             Color myColor = myTexture.color;
-            myColor.a = myAlpha;
+            myColor.a += Time.deltaTime * fadeOutSpeed;
             myTexture.color = myColor;
         }
     }

@@ -714,8 +714,6 @@ public class GameManager : MonoBehaviour
 			// Only x and y follow the target, and the marker keeps its own z depth.
 			Vector3 tagPosition = missileTagPatTF.position;
 			tagPosition.x = tagpos.position.x;
-			missileTagPatTF.position = tagPosition;
-			tagPosition = missileTagPatTF.position;
 			tagPosition.y = tagpos.position.y;
 			missileTagPatTF.position = tagPosition;
 			missileTagPatEmitter.maxSize = size;
@@ -810,8 +808,6 @@ public class GameManager : MonoBehaviour
 		// authored depth.
 		Vector3 bonusPosition = bonusPatTF.position;
 		bonusPosition.x = pos.x;
-		bonusPatTF.position = bonusPosition;
-		bonusPosition = bonusPatTF.position;
 		bonusPosition.y = pos.y;
 		bonusPatTF.position = bonusPosition;
 		bonusPatEmitter.Emit(1);

@@ -188,8 +188,7 @@ public class Player : MonoBehaviour
 	
 	public void TurnAround ()
 	{
-		float localScaleXTemp = myLegPart.localScale.x * -1 ;
-		myLegPart.localScale = new Vector3( localScaleXTemp , myLegPart.localScale.y , myLegPart.localScale.z ); 
+		myLegPart.localScale = new Vector3( myLegPart.localScale.x * -1 , myLegPart.localScale.y , myLegPart.localScale.z ); 
 		facingLeft = !facingLeft ;
 		GlobalData.playerFacingLeft = facingLeft ;
 		

@@ -15,7 +15,6 @@ public class ammoBar : MonoBehaviour
 		}else if ( rate < 0 ){
 			rate = 0 ;
 		}
-		float scaleXTemp = rate * myMaxLength ;
-		myTF.localScale = new Vector3( scaleXTemp , myTF.localScale.y , myTF.localScale.z );
+		myTF.localScale = new Vector3( rate * myMaxLength , myTF.localScale.y , myTF.localScale.z );
 	}
 }

@@ -29,7 +29,4 @@ public class AnimControl : MonoBehaviour
         this.shentiAnim.time = this.shentiAnim.length * this.animRate;
         this.geboAnim.time = this.geboAnim.length * this.animRate;
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -18,7 +18,4 @@ public class AnimationTest : MonoBehaviour
     {
         this.testState.time = this.animationTime;
     }
-    public virtual void Main()
-    {
-    }
 }

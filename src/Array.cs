@@ -11,7 +11,4 @@ public class Array : MonoBehaviour
     public virtual void Update()
     {
     }
-    public virtual void Main()
-    {
-    }
 }

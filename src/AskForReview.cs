@@ -12,8 +12,4 @@ public class AskForReview : MonoBehaviour {
 			GlobalData.alreadyAskForReview = true;
 		}
 	}
-	
-	public virtual void Main(){
-		
-	}
 }

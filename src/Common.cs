@@ -28,16 +28,10 @@ public class Common : MonoBehaviour
     public static int CHANGE_WEAPON_STATS = 12;
     [NonSerialized]
     public static int CLOSE_WEAPON_STATS = 13;
-    public Common()
-    {
-    }
     public virtual void Start()
     {
     }
     public virtual void Update()
-    {
-    }
-    public virtual void Main()
     {
     }
 }

@@ -12,7 +12,4 @@ public class DirTest : MonoBehaviour
     {
         this.transform.right = this.dir;
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -2,12 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Holds no logic beyond an empty Main.
+/// Holds no logic.
 /// </summary>
 [Serializable]
 public class FireTestTrigger : MonoBehaviour
 {
-    public virtual void Main()
-    {
-    }
 }

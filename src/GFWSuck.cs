@@ -11,8 +11,4 @@ public class GFWSuck : MonoBehaviour {
 		}
 		
 	}
-	
-	public virtual void Main(){
-		
-	}
 }

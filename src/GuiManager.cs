@@ -729,9 +729,5 @@ public class GuiManager : MonoBehaviour
         // No bounds check is done here. Callers test containment first.
         return new Vector3(guirect.x+guirect.width/2 - touchpoint.x, guirect.y+guirect.height/2 - touchpoint.y,0);
     }
-
-    public virtual void Main()
-    {
-    }
     
 }

@@ -241,8 +241,4 @@ public class Gun : MonoBehaviour {
 		// Ammo is saved whenever the gun object is destroyed, including on scene change.
 		SaveAmmo();
 	}
-
-	public virtual void Main(){
-		
-	}
 }

@@ -230,8 +230,4 @@ public class MenuManager : MonoBehaviour {
      	// Same offset without the containment check.
      	return new Vector3(guirect.x + guirect.width / 2 - touchpoint.x, guirect.y + guirect.height / 2 - touchpoint.y, 0);
      }
-
-	public virtual void Main(){
-		
-	}
 }

@@ -218,7 +218,4 @@ public class OptionManager : MonoBehaviour
     {
         return new Vector3(guirect.x + guirect.width / 2 - this.touchpoint.x, guirect.y + guirect.height / 2 - this.touchpoint.y, 0);
     }
-    public virtual void Main()
-    {
-    }
 }

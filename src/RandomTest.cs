@@ -18,7 +18,4 @@ public class RandomTest : MonoBehaviour
             print(this.foo);
         }
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -30,7 +30,4 @@ public class StandardWeaponData : MonoBehaviour
     public string[] weaponInfo;
     public Texture icon;
     public Texture[] lockIcon;
-    public virtual void Main()
-    {
-    }
 }

@@ -11,8 +11,4 @@ public class TapToContinue : MonoBehaviour {
 			Application.LoadLevel ("option");
 		}
 	}
-	
-	public virtual void Main(){
-		
-	}
 }

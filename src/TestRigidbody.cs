@@ -12,7 +12,4 @@ public class TestRigidbody : MonoBehaviour
         // The position is copied, changed and assigned back because position is a struct.
         this.transform.position = position;
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -658,8 +658,4 @@ public class UpgradeManager : MonoBehaviour
 		return new Vector3(guirect.x + guirect.width / 2 - touchpoint.x, guirect.y + guirect.height / 2 - touchpoint.y, 0);
 	}
 
-	public virtual void Main()
-	{
-	}
-
 }

@@ -7,8 +7,4 @@ using UnityEngine;
 public class WeaponManager : MonoBehaviour {
 	//多用数组
 	public GameObject[] weaponPrefab;
-	
-	public virtual void Main(){
-		
-	}
 }

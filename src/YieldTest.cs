@@ -22,7 +22,4 @@ public class YieldTest : MonoBehaviour
         yield return new WaitForSeconds(waitTime);
         print("WaitAndPrint " + Time.time);
     }
-    public virtual void Main()
-    {
-    }
 }
